@@ -40,7 +40,7 @@ public class LevelCompleteUI : BaseUI {
     {
 
         // A video counts as available if either Heyzap or Unity Ads has one ready.
-        if (Heyzap.HZIncentivizedAd.isAvailable()||IntegrationManager.Instance.hasUnityAds_RewardedVideo())
+        if (Heyzap.HZIncentivizedAd.IsAvailable()||IntegrationManager.Instance.hasUnityAds_RewardedVideo())
             return true;
 
         return false;
@@ -74,13 +74,13 @@ public class LevelCompleteUI : BaseUI {
     }
     void waatchVideo()
     {
-        if (Heyzap.HZIncentivizedAd.isAvailable())
+        if (Heyzap.HZIncentivizedAd.IsAvailable())
         {
           
             videoCompleteCB();
         }
 
-        if (Heyzap.HZIncentivizedAd.isAvailable())
+        if (Heyzap.HZIncentivizedAd.IsAvailable())
             IntegrationManager.Instance.ShowHeyzApp_RewardsVideo("Cash",100);
         else
             IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash",100);

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CongratsPanel : MonoBehaviour
+{
+    public Text ref_message;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Constants
+{
+    public static bool isSoundOn()
+    {
+        return PlayerPrefs.GetInt("SoundOn", 1) == 1;
+    }
+}

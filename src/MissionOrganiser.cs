@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MissionOrganiser : MonoBehaviour
+{
+    public LevelOrganiser[] ref_levels;
+}
