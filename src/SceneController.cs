@@ -212,7 +212,8 @@ public class SceneController : MonoBehaviour
 	
 	void GameComplete()
 	{
-		
+		isGameCompleted=true;
+		LevelClearWindow();
 	}
 	void move2NextDest()
 	{
