@@ -234,15 +234,15 @@ public static class Scenes
 		scene.ref_playerObj.AddComponent<PlayerHealth>();
 		Add<MuzzleON>("Muzzle", scene.ref_playerObj).ref_muzzleFlash = Obj("MuzzleFlash", scene.ref_playerObj, false);
 		scene.ref_player_pos = Point("PlayerStart", world, 0, -10);
-		scene.ref_parentObj = Obj("PlayerRig", world).transform;
+		scene.ref_parentObj = Obj("PlayerRig").transform;
 		scene.ref_tank = Prefab<TankAI>("Tank");
 		scene.ref_heli = Prefab<EnemyHealth>("Heli");
 		scene.ref_truck = Prefab<EnemyHealth>("Truck");
 		scene.ref_enemyAk47 = Soldier("SoldierAK47", bullet);
 		scene.ref_enmeyRPG = Soldier("SoldierRPG", bullet);
 		scene.ref_gunFieldOfView = zoom;
-		scene.ref_heliAudioSource = Add<AudioSource>("HeliSound", world);
-		scene.ref_commonTruckSound = Add<AudioSource>("TruckSound", world);
+		scene.ref_heliAudioSource = Add<AudioSource>("HeliSound", scene.gameObject);
+		scene.ref_commonTruckSound = Add<AudioSource>("TruckSound", scene.gameObject);
 		scene.ref_objects = new[] { Obj("Gameplay", world) };
 		scene.ref_animationObj = new[] { Obj("ClearAnimation", null, false) };
 
