@@ -226,7 +226,7 @@ public class SceneController : MonoBehaviour
 	//new methods for waveGenration
 	void GenerateWave()
 	{
-		enemyAK47_counter=0;enemyRPG_counter=0;heli_counter=0;tank_counter=0;
+		enemyAK47_counter=0;enemyRPG_counter=0;heli_counter=0;tank_counter=0;truck_counter=0;
 		for(int i=0;i< enemyAK47_limit;i++)
 		{
 			StartCoroutine(g_Ak47_terrorist());	
@@ -242,6 +242,10 @@ public class SceneController : MonoBehaviour
 		for(int i=0;i< tank_limit;i++)
 		{
 			StartCoroutine(g_Tank());
+		}
+		for(int i=0;i< truck_limit;i++)
+		{
+			StartCoroutine(g_truck());
 		}
 		fakeCounter=0;
 		wave_counter++;
