@@ -446,6 +446,7 @@ public class IntegrationManager : MonoBehaviour
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener( listener );
+			HZIncentivizedAd.Show();
 		}
 		else
 		{
@@ -499,6 +500,7 @@ public class IntegrationManager : MonoBehaviour
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener( listener );
+			HZIncentivizedAd.Show();
 		}
 		else
 		{
