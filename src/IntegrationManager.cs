@@ -82,6 +82,7 @@ public class IntegrationManager : MonoBehaviour
 		}
 		if(hasInappPurchases)
 		{
+			UM_InAppPurchaseManager.Client.OnConnectFinished += OnConnectFinished;
 			UM_InAppPurchaseManager.Client.Connect ();
 			UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 		}
@@ -97,6 +98,7 @@ public class IntegrationManager : MonoBehaviour
 			Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
 			Chartboost.shouldDisplayRewardedVideo += shouldDisplayRewardedVideo;
 			Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
+			Chartboost.didDisplayRewardedVideo += didDisplayRewardedVideo;
 		}
 		if (hasServices)
 		{
