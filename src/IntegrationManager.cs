@@ -84,7 +84,6 @@ public class IntegrationManager : MonoBehaviour
 		{
 			UM_InAppPurchaseManager.Client.OnConnectFinished += OnConnectFinished;
 			UM_InAppPurchaseManager.Client.Connect ();
-			UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 		}
 		if(hasChartboostAds)
 		{
