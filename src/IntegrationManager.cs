@@ -339,7 +339,8 @@ public class IntegrationManager : MonoBehaviour
 				if(Singleton<GameController>.Instance.ref_storeManger!=null)
 					Singleton<GameController>.Instance.ref_storeManger.addCoins(_value);
 
-				FindObjectOfType<StoreUIController>().UpdateUI();
+				if(FindObjectOfType<StoreUIController>()!=null)
+					FindObjectOfType<StoreUIController>().UpdateUI();
 			}
 			break;
 
@@ -428,7 +429,8 @@ public class IntegrationManager : MonoBehaviour
 						if(Singleton<GameController>.Instance.ref_storeManger!=null)
 							Singleton<GameController>.Instance.ref_storeManger.addCoins(_value);
 
-						FindObjectOfType<StoreUIController>().UpdateUI();
+						if(FindObjectOfType<StoreUIController>()!=null)
+							FindObjectOfType<StoreUIController>().UpdateUI();
 					}
 					else if(typeOfReward.Equals("Gold"))
 					{
@@ -479,7 +481,8 @@ public class IntegrationManager : MonoBehaviour
 						
 						if(Singleton<GameController>.Instance.ref_storeManger!=null)
 							Singleton<GameController>.Instance.ref_storeManger.addCoins(50);
-						FindObjectOfType<StoreUIController>().UpdateUI();
+						if(FindObjectOfType<StoreUIController>()!=null)
+							FindObjectOfType<StoreUIController>().UpdateUI();
 					}
 					
 				}
@@ -1318,7 +1321,8 @@ public class IntegrationManager : MonoBehaviour
 		if (Singleton<GameController>.Instance.ref_storeManger != null)
 			Singleton<GameController>.Instance.ref_storeManger.addCoins (_value);
 
-		FindObjectOfType<StoreUIController> ().UpdateUI ();
+		if (FindObjectOfType<StoreUIController> () != null)
+			FindObjectOfType<StoreUIController> ().UpdateUI ();
 	}
 
 
