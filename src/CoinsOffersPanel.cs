@@ -256,6 +256,6 @@ public class CoinsOffersPanel : MonoBehaviour
     }
     void waatchVideo()
     {
-        IntegrationManager.Instance.ShowUnityAds_RewardedVideo();
+        showUnityAdRewarded();
     }
 }

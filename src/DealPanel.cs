@@ -108,6 +108,7 @@ public class DealPanel : MonoBehaviour
     void waatchVideo()
     {
         ShowRewardedAd();
+        videoCompleteCB();
     }
     public void DisableMe()
     {
