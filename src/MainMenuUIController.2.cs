@@ -54,7 +54,7 @@ public class MainMenuUIController : MonoBehaviour {
 
 	public void ActivateLocalNotification(){
 		Debug.Log("ActivateScheduleNotification");
- 
+		IntegrationManager.Instance.LocalNotifications();
 	}
 
 	private void SetInitialPrefs(){
