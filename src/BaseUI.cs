@@ -7,6 +7,7 @@ public class BaseUI : MonoBehaviour {
 
     public void Replay() {
         IntegrationManager.Instance.ReplayButton ();
+        Time.timeScale = 1.0f;
         Application.LoadLevel (Application.loadedLevel);
     }
 
