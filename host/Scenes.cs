@@ -48,7 +48,7 @@ public static class Scenes
 
 	static GameObject Canvas()
 	{
-		Add<Camera>("Main Camera");
+		Add<Camera>("MainCamera");
 		return Obj("Canvas");
 	}
 
@@ -254,7 +254,7 @@ public static class Scenes
 		LevelOrganiser level = Add<LevelOrganiser>("Level", null, false);
 		level.ref_level_Iterations = new[]
 		{
-			Stage(level.gameObject, 1, true, 2, new[] { 2, 3 }, bullet),
+			Stage(level.gameObject, 1, true, 3, new[] { 2, 3 }, bullet),
 			Stage(level.gameObject, 2, false, 0, new int[0], bullet)
 		};
 		PathManager path = Add<PathManager>("Path", level.gameObject);
