@@ -105,7 +105,7 @@ namespace UnityEngine
 			foreach (Job job in jobs.ToArray())
 				if (!job.endOfFrame && job.frame <= frameCount && now >= job.due - 1e-6) { jobs.Remove(job); RunJob(job); }
 			foreach (Job job in jobs.ToArray())
-				if (job.endOfFrame) { jobs.Remove(job); Step(job); }
+				if (job.endOfFrame) { jobs.Remove(job); RunJob(job); }
 			if (pendingScene != null)
 			{
 				string scene = pendingScene;
