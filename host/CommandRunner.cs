@@ -85,8 +85,8 @@ public class CommandRunner
 			output.WriteLine("scene " + Application.loadedLevelName);
 			foreach (GameObject go in Engine.Roots.Where(go => go.activeInHierarchy)) Print(go, "", false);
 		}
-		else if (Find(name) == null) output.WriteLine("no object " + name);
-		else Print(Find(name), "", true);
+		else if (Find(name) is GameObject go) Print(go, "", true);
+		else output.WriteLine("no object " + name);
 	}
 
 	void Print(GameObject go, string indent, bool all)
