@@ -278,7 +278,7 @@ namespace UnityEngine
 			t.rotation = s.rotation; t.localEulerAngles = s.localEulerAngles;
 			foreach (Component c in source.components.Skip(1))
 			{
-				Component clone = (Component)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
+				Component clone = (Component)c.Clone();
 				clone.gameObject = go;
 				MonoBehaviour b = clone as MonoBehaviour;
 				if (b != null) b.awoken = b.started = b.live = false;
