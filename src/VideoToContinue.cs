@@ -82,6 +82,7 @@ public class VideoToContinue : BaseUI
     public void videoClickandComplete()
     {
         Singleton<GameController>.Instance.playerHealth.resetPlayerHealth();
+        Singleton<GameController>.Instance.ref_sceneController.UIStatus(true);
         Time.timeScale = 1;
         // The counter is saved in PlayerPrefs, so the offer stays used across sessions.
         PlayerPrefs.SetInt("currentChance", PlayerPrefs.GetInt("currentChance", 0) + 1);

@@ -160,6 +160,7 @@ public class LevelTests
 			string revived = game.Run("tap LevelFailedPanel WatchVideoo\nwait 0.1\nshow");
 			Assert.DoesNotContain("LevelFailedPanel", revived);
 			Assert.Contains("health=100", revived);
+			Assert.True(game.IsActive("Crosshair") && game.IsActive("MachineGunButton"));
 			Assert.Equal("1", game.Saved("currentChance"));
 			Assert.Equal("105", game.Saved("TotalCoins"));
 			Assert.DoesNotContain("Exception", revived);
