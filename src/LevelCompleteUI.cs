@@ -29,8 +29,9 @@ public class LevelCompleteUI : BaseUI {
 
     public void NextPressed()
     {
-        // Advances the level index before leaving.
+        // Advances the level index before leaving, and the menu opens on level selection.
         Singleton<GameController>.Instance.SelectedLevel++;
+        Singleton<GameController>.Instance.IsLevelSelection = true;
         Home();
     }
 

@@ -146,6 +146,8 @@ public class LevelTests
 			string next = game.Run("tap LevelClearPanel NextPressed\nwait 0.02\nshow");
 			Assert.Contains("scene MainMenu", next);
 			Assert.Contains("SelectedLevel=2,", next);
+			Assert.True(game.IsActive("LevelSelection"));
+			Assert.Contains("scene PlayScene 2", game.Run("tap LevelSelection startClicked\ntap LevelSelection startClicked\nwait 0.1\nshow"));
 		}
 	}
 
