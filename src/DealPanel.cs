@@ -107,6 +107,8 @@ public class DealPanel : MonoBehaviour
     }
     void waatchVideo()
     {
+        if (!isAddAvailable())
+            return;
         ShowRewardedAd();
         videoCompleteCB();
     }

@@ -89,15 +89,22 @@ public class MenuTests
 	[Fact]
 	public void TheDealsVideoPutsItsItemIntoTheInventory()
 	{
+		string deal = "tap ScreensHandler setScreen 2\nwait 0.1\ntap LevelSelection LevelClicked 1\ntap LevelSelection startClicked";
 		using (Session game = Session.Menu())
 		{
-			game.Run("tap ScreensHandler setScreen 2\nwait 0.1\ntap LevelSelection LevelClicked 1\ntap LevelSelection startClicked");
+			game.Run(deal);
 			string offer = game.Run("show DealMessage");
 			game.Run("tap LevelSelection WatchVideoo");
 			Assert.False(game.IsActive("Deal"));
 			Assert.True(game.IsActive("DealCongrats"));
 			string item = offer.Contains("MediKit") ? "MediPacks" : offer.Contains("Armor") ? "Missiles" : "AirStrikes";
 			Assert.Equal("1", game.Saved(item));
+		}
+		using (Session game = new Session("UnlockedLevels=3"))
+		{
+			game.Run("set IntegrationManager IntegrationManager.hasUnityAds false\nwait 0.1\n" + deal + "\ntap LevelSelection WatchVideoo\nwait 0.1");
+			Assert.True(game.IsActive("Deal"));
+			Assert.Null(game.Saved("MediPacks") ?? game.Saved("Missiles") ?? game.Saved("AirStrikes"));
 		}
 	}
 
