@@ -274,7 +274,7 @@ public static class Scenes
 		ui.ref_outOfInventoryPOPUP = Obj("OutOfInventory", canvas, false);
 		ui.ref_StoreRoot = Obj("StoreRoot", canvas, false);
 		ui.ref_crosshair = scene.ref_crosshair = Obj("Crosshair", canvas);
-		ui.ref_weaponsList = new[] { Obj("MachineGun", scene.ref_playerObj), Obj("MissileLauncher", scene.ref_playerObj) };
+		ui.ref_weaponsList = scene.ref_weapons = new[] { Obj("MachineGun", scene.ref_playerObj), Obj("MissileLauncher", scene.ref_playerObj) };
 		foreach (GameObject gun in ui.ref_weaponsList)
 		{
 			gun.AddComponent<MeshRenderer>();

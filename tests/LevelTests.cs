@@ -28,6 +28,10 @@ public class LevelTests
 			Assert.DoesNotContain("Player at", game.Run("wait 2.5\nshow PlayerRig"));
 			Assert.Contains("Player at (0.0, 0.0, -10.0)", game.Run("wait 0.6\nshow PlayerRig"));
 		}
+		using (Session game = Level())
+		{
+			Assert.Contains("Player at (0.0, 0.0, -10.0)", game.Run("tap SceneController enableWeapons\nshow PlayerRig"));
+		}
 	}
 
 	[Fact]
