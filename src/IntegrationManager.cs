@@ -335,13 +335,12 @@ public class IntegrationManager : MonoBehaviour
 				MyPopup.transform.SetParent(CanvasObj.transform,false);
 
 				MyPopup.GetComponent<GenericPopUp> ().setPopUp ("Get your reward", "You have completed the video, collect "+_value+" your reward of " , "Collect","ok");
-
-				if(Singleton<GameController>.Instance.ref_storeManger!=null)
-					Singleton<GameController>.Instance.ref_storeManger.addCoins(_value);
-
-				if(FindObjectOfType<StoreUIController>()!=null)
-					FindObjectOfType<StoreUIController>().UpdateUI();
 			}
+			if(Singleton<GameController>.Instance.ref_storeManger!=null)
+				Singleton<GameController>.Instance.ref_storeManger.addCoins(_value);
+
+			if(FindObjectOfType<StoreUIController>()!=null)
+				FindObjectOfType<StoreUIController>().UpdateUI();
 			break;
 
 			
@@ -478,12 +477,11 @@ public class IntegrationManager : MonoBehaviour
 						MyPopup.transform.SetParent(CanvasObj.transform,false);
 						
 						MyPopup.GetComponent<GenericPopUp> ().setPopUp ("Get your reward", "You have completed the video, collect your reward of (Heyzap)" , "Collect","ok");
-						
-						if(Singleton<GameController>.Instance.ref_storeManger!=null)
-							Singleton<GameController>.Instance.ref_storeManger.addCoins(50);
-						if(FindObjectOfType<StoreUIController>()!=null)
-							FindObjectOfType<StoreUIController>().UpdateUI();
 					}
+					if(Singleton<GameController>.Instance.ref_storeManger!=null)
+						Singleton<GameController>.Instance.ref_storeManger.addCoins(50);
+					if(FindObjectOfType<StoreUIController>()!=null)
+						FindObjectOfType<StoreUIController>().UpdateUI();
 					
 				}
 				

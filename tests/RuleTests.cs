@@ -173,6 +173,8 @@ public class RuleTests
 			string special = game.Run("tap IntegrationManager SpecialRewardedAds\nwait 0.1\nshow Canvas");
 			Assert.Equal("150", game.Saved("TotalCoins"));
 			Assert.Contains("text=You have completed the video, collect your reward of (Heyzap)", special);
+			game.Run("set IntegrationManager IntegrationManager.NeedPopup false\ntap Menu ButtonClick WatchVideo\nwait 0.1\ntap IntegrationManager SpecialRewardedAds\nwait 0.1");
+			Assert.Equal("250", game.Saved("TotalCoins"));
 		}
 	}
 
