@@ -296,7 +296,7 @@ public class IntegrationManager : MonoBehaviour
 	}
 	private string _reward;
 	private int _value;
-	public void ShowUnityAds_RewardedVideo(string typeOfReward ,int valueOfReward)
+	public void ShowUnityAds_RewardedVideo(string typeOfReward ,int valueOfReward, System.Action onFinished = null)
 	{
 		_reward = typeOfReward;
 		_value = valueOfReward;
@@ -306,6 +306,10 @@ public class IntegrationManager : MonoBehaviour
 			_reward = typeOfReward;
 			ShowOptions options = new ShowOptions();
 			options.resultCallback = HandleShowResult;
+			options.resultCallback += delegate(ShowResult result) {
+				if(result == ShowResult.Finished && onFinished != null)
+					onFinished();
+			};
 			Advertisement.Show(UnityAds_zoneID, options);
 		}
 	}
@@ -414,7 +418,7 @@ public class IntegrationManager : MonoBehaviour
 		}
 	}
 	
-	public void ShowHeyzApp_RewardsVideo(string typeOfReward ,int valueOfReward )
+	public void ShowHeyzApp_RewardsVideo(string typeOfReward ,int valueOfReward, System.Action onFinished = null)
 	{
 		_value = valueOfReward;
 		_reward = typeOfReward;
@@ -439,7 +443,8 @@ public class IntegrationManager : MonoBehaviour
 					{
 						
 					}
-					
+					if(onFinished != null)
+						onFinished();
 				}
 				
 				if( adState.Equals("incentivized_result_incomplete") )

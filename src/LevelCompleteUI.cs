@@ -76,15 +76,9 @@ public class LevelCompleteUI : BaseUI {
     void waatchVideo()
     {
         if (Heyzap.HZIncentivizedAd.IsAvailable())
-        {
-          
-            videoCompleteCB();
-        }
-
-        if (Heyzap.HZIncentivizedAd.IsAvailable())
-            IntegrationManager.Instance.ShowHeyzApp_RewardsVideo("Cash",100);
+            IntegrationManager.Instance.ShowHeyzApp_RewardsVideo("Cash",100,videoCompleteCB);
         else
-            IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash",100);
+            IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash",100,videoCompleteCB);
 
     }
 }

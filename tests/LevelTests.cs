@@ -143,8 +143,8 @@ public class LevelTests
 			Assert.Contains("text=190", game.Run("show TotalScore"));
 			Assert.Equal("195", game.Saved("TotalCoins"));
 			Assert.Equal("2", game.Saved("UnlockedLevels"));
-			game.Run("tap LevelClearPanel WatchVideoo\nwait 0.1");
-			Assert.Contains("text=380", game.Run("show TotalScore"));
+			Assert.Contains("text=190", game.Run("tap LevelClearPanel WatchVideoo\nshow TotalScore"));
+			Assert.Contains("text=380", game.Run("wait 0.1\nshow TotalScore"));
 			Assert.Equal("675", game.Saved("TotalCoins"));
 			Assert.Contains("interactable=False", game.Run("show DoubleVideoButton"));
 			string next = game.Run("tap LevelClearPanel NextPressed\nwait 0.02\nshow");
@@ -152,6 +152,11 @@ public class LevelTests
 			Assert.Contains("SelectedLevel=2,", next);
 			Assert.True(game.IsActive("LevelSelection"));
 			Assert.Contains("scene PlayScene 2", game.Run("tap LevelSelection startClicked\ntap LevelSelection startClicked\nwait 0.1\nshow"));
+		}
+		using (Session game = new Session())
+		{
+			game.Run("set IntegrationManager IntegrationManager.hasHeyzappAds false\nwait 0.1\n" + Kill(19) + "\nwait 23\ntap LevelClearPanel WatchVideoo\nwait 0.1");
+			Assert.Contains("text=380", game.Run("show TotalScore"));
 		}
 	}
 
