@@ -97,8 +97,7 @@ public class VideoToContinue : BaseUI
     void waatchVideo()
     {
 
-        IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash", 100);
-        // The revive is granted right after the show request returns.
-        videoCompleteCB();
+        // The revive is granted once the video has been watched to the end.
+        IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash", 100, videoCompleteCB);
     }
 }

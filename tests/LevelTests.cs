@@ -168,7 +168,8 @@ public class LevelTests
 			game.Run("wait 3\nset Player PlayerHealth.health 0\ntap SceneController LevelFailedWindow\nwait 2.6");
 			Assert.True(game.IsActive("LevelFailedPanel") && game.IsActive("Countdown"));
 			Assert.DoesNotContain("fillAmount=1", game.Run("wait 0.1\nshow CountdownSlider"));
-			string revived = game.Run("tap LevelFailedPanel WatchVideoo\nwait 0.1\nshow");
+			Assert.Contains("health=0", game.Run("tap LevelFailedPanel WatchVideoo\nshow Player"));
+			string revived = game.Run("wait 0.1\nshow");
 			Assert.DoesNotContain("LevelFailedPanel", revived);
 			Assert.Contains("health=100", revived);
 			Assert.True(game.IsActive("Crosshair") && game.IsActive("MachineGunButton"));
