@@ -102,7 +102,8 @@ public class DealPanel : MonoBehaviour
     }
     public void ShowRewardedAd()
     {
-        IntegrationManager.Instance.ShowUnityAds_RewardedVideo();
+        // The item is given once the video has been watched to the end.
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) videoCompleteCB(); } });
 
     }
     void waatchVideo()
@@ -110,7 +111,6 @@ public class DealPanel : MonoBehaviour
         if (!isAddAvailable())
             return;
         ShowRewardedAd();
-        videoCompleteCB();
     }
     public void DisableMe()
     {

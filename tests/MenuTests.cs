@@ -95,6 +95,8 @@ public class MenuTests
 			game.Run(deal);
 			string offer = game.Run("show DealMessage");
 			game.Run("tap LevelSelection WatchVideoo");
+			Assert.True(game.IsActive("Deal"));
+			game.Run("wait 0.1");
 			Assert.False(game.IsActive("Deal"));
 			Assert.True(game.IsActive("DealCongrats"));
 			string item = offer.Contains("MediKit") ? "MediPacks" : offer.Contains("Armor") ? "Missiles" : "AirStrikes";
