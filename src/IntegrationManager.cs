@@ -243,7 +243,11 @@ public class IntegrationManager : MonoBehaviour
 	{
 		string gameId=null;
 		
+#if UNITY_IOS
+		gameId = UnityAds_iOSID;
+#else
 		gameId = UnityAds_AndroidID;
+#endif
 		
 		if(string.IsNullOrEmpty(gameId))
 		{
