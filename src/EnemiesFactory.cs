@@ -14,7 +14,6 @@ public class EnemiesFactory : MonoBehaviour {
     }
 
     string gameMode;
-     static Dictionary<string, int> ed;
 
              // Use this for initialization
     void Start () {

@@ -1344,7 +1344,6 @@ public class IntegrationManager : MonoBehaviour
 	private List<string> delegateHistory = new List<string>();
 	
 	
-	private static Dictionary<string, int> fx = new Dictionary<string, int>();
 	
 	
 	private void AddLog(string text)

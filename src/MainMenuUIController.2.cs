@@ -181,7 +181,6 @@ public class MainMenuUIController : MonoBehaviour {
 			FindObjectOfType<UIScreensHandler>().setScreen(7);
 		
 	}
-	private static Dictionary<string, int> fm = null;
 
 	private void Update(){
 		
