@@ -207,8 +207,7 @@ public class CoinsOffersPanel : MonoBehaviour
         {
             currentDate = System.DateTime.Now;
             // Convert.ToInt64 throws FormatException if the stored string is not a number.
-            long temp = System.Convert.ToInt64(PlayerPrefs.GetString("NowDate"));
-            System.DateTime oldDate = System.DateTime.FromBinary(temp);
+            System.DateTime oldDate = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString("NowDate")));
             Difference = currentDate.Subtract(oldDate);
         }
     }

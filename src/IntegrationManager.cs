@@ -1022,9 +1022,7 @@ public class IntegrationManager : MonoBehaviour
 
 	public string getLocalizePrice(string ProductID)
 	{
-		string price = string.Empty;
-		price = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
-		return price;
+		return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
 	}
 	#endregion
 	#region Local Notifications

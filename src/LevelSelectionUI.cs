@@ -118,10 +118,9 @@ public class LevelSelectionUI : MonoBehaviour {
 		IntegrationManager.Instance.UpdateAnalytics("Selected Level is " + Singleton<GameController>.Instance.SelectedLevel );
 		HideBanner();
 		 
-		 int dealIsOn = 0;
 		 // The flag is stored per level, e.g. "DealStatus4" for level 4. Zero means the deal was
 		 // never shown; it is set to 1 so the deal appears once per level.
-		 dealIsOn = PlayerPrefs.GetInt("DealStatus" + Singleton<GameController>.Instance.SelectedLevel,0);
+		 int dealIsOn = PlayerPrefs.GetInt("DealStatus" + Singleton<GameController>.Instance.SelectedLevel,0);
 		 if(dealIsOn==0)
 		 {
 			 
@@ -151,10 +150,9 @@ public class LevelSelectionUI : MonoBehaviour {
 		 
 		 FindObjectOfType<UIScreensHandler>().setScreen(1);
 
-		int levss = Singleton<GameController>.Instance.SelectedLevel;
 		RewardPanel.SetActive(false);
 		// SelectedLevel 0 means no level was picked, so there is no highlight to clear.
-		if(levss!=0)
+		if(Singleton<GameController>.Instance.SelectedLevel!=0)
 		{
 			stagesArray[Singleton<GameController>.Instance.SelectedLevel-1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
 			for(int i =0; i< stagesArray.Length;i++)

@@ -357,8 +357,7 @@ public class SceneController : MonoBehaviour
 			heli_counter++;
 			checkNextStreet();
 			Transform instPos=ref_currentLevel.ref_Points[streetNO].ref_instPos[Random.Range(0,ref_currentLevel.ref_Points[streetNO].ref_instPos.Length)];
-			Vector3 pos= new Vector3(instPos.position.x,instPos.position.y,instPos.position.z);
-			GameObject s=Instantiate(ref_heli,pos,transform.rotation) as GameObject;
+			GameObject s=Instantiate(ref_heli,instPos.position,transform.rotation) as GameObject;
 			yield return new WaitForSeconds(0.2f);
 			s.GetComponent<EnemyHealth>().alertSelf();
 			
