@@ -77,7 +77,7 @@ public class DealPanel : MonoBehaviour
         AudioSource.PlayClipAtPoint(CoinSound, Camera.main.transform.position);
         // luckyNo-1 maps to sprite indices 0 to 2, so the array needs at least three sprites in
         // the same order as the messages.
-        ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo-1];
+        ref_inventory.sprite = ref_inventorySprites[luckyNo-1];
         if (luckyNo == 1)
         {
             ref_inventoryMsg.text = "You have been awarded with 1 mediKit";

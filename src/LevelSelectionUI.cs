@@ -98,10 +98,10 @@ public class LevelSelectionUI : MonoBehaviour {
 		// Every highlight (first child of each stage's parent) is cleared before the chosen one is
 		// lit, so only one shows at a time.
 		for(int i =0; i< stagesArray.Length;i++){
-			stagesArray[i].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+			stagesArray[i].transform.parent.GetChild(0).gameObject.SetActive(false);
 		}
 
-		stagesArray[lvlNumb-1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(true);
+		stagesArray[lvlNumb-1].transform.parent.GetChild(0).gameObject.SetActive(true);
 		
 	   RewardPanel.SetActive(true);
 	   RewardText.text = "" + LevelsReward[lvlNumb-1];
@@ -154,10 +154,10 @@ public class LevelSelectionUI : MonoBehaviour {
 		// SelectedLevel 0 means no level was picked, so there is no highlight to clear.
 		if(Singleton<GameController>.Instance.SelectedLevel!=0)
 		{
-			stagesArray[Singleton<GameController>.Instance.SelectedLevel-1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+			stagesArray[Singleton<GameController>.Instance.SelectedLevel-1].transform.parent.GetChild(0).gameObject.SetActive(false);
 			for(int i =0; i< stagesArray.Length;i++)
 			{
-			stagesArray[i].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+			stagesArray[i].transform.parent.GetChild(0).gameObject.SetActive(false);
 			}
 
 		}

@@ -427,14 +427,14 @@ public class SceneController : MonoBehaviour
 			if(tempObj!=null && tempObj.GetComponent<EnemyBehavior>()!=null && tempObj.GetComponent<EnemyBehavior>().isStatic==true)
 			{
 				tempObj.GetComponent<EnemyBehavior>().forward_Fire();
-				tempObj.transform.gameObject.transform.parent=null;
+				tempObj.transform.parent=null;
 			}
 			
 			else if(tempObj!=null && tempObj.GetComponent<EnemyHealth>()!=null)
 			{
 				Debug.Log("ENEMY NAME IS "+tempObj.name);
 				tempObj.GetComponent<EnemyHealth>().alertSelf();
-				tempObj.transform.gameObject.transform.parent=null;
+				tempObj.transform.parent=null;
 			}
 		}
 		

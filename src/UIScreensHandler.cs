@@ -82,8 +82,8 @@ public class UIScreensHandler : MonoBehaviour
         public void OpenCashPanel(string type)
         {
             // Index 6 is assumed to hold the store screen with a StoreUIController.
-            allScreens[6].transform.gameObject.GetComponent<StoreUIController>().StoreClicked();
-            print("name is : " + allScreens[6].transform.gameObject.name);
+            allScreens[6].GetComponent<StoreUIController>().StoreClicked();
+            print("name is : " + allScreens[6].name);
             // Any other type string leaves both flags as they were.
             if (type == "Mission")
             {
@@ -126,11 +126,11 @@ public class UIScreensHandler : MonoBehaviour
             InAppScreen.SetActive(true);
             if (isinapp)
             {
-                InAppScreen.transform.GetChild(1).transform.gameObject.SetActive(true);
+                InAppScreen.transform.GetChild(1).gameObject.SetActive(true);
             }
             else
             {
-                InAppScreen.transform.GetChild(2).transform.gameObject.SetActive(true);
+                InAppScreen.transform.GetChild(2).gameObject.SetActive(true);
             }
         }
 }

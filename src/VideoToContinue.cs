@@ -20,13 +20,13 @@ public class VideoToContinue : BaseUI
             videoBtn.color = Color.white;
             canCall = true;
             // The slider's parent holds the countdown.
-            ref_videoSlider.transform.gameObject.transform.parent.transform.gameObject.SetActive(true);
+            ref_videoSlider.transform.parent.gameObject.SetActive(true);
 
         }
         else
         {
             canCall = false;
-            ref_videoSlider.transform.gameObject.transform.parent.transform.gameObject.SetActive(false);
+            ref_videoSlider.transform.parent.gameObject.SetActive(false);
             videoBtn.color = Color.grey;
 
         }
@@ -35,7 +35,7 @@ public class VideoToContinue : BaseUI
         if (!isVideoOption)
         {
             canCall = false;
-            ref_videoSlider.transform.gameObject.transform.parent.transform.gameObject.SetActive(false);
+            ref_videoSlider.transform.parent.gameObject.SetActive(false);
         }
 
     }
@@ -86,7 +86,7 @@ public class VideoToContinue : BaseUI
         Time.timeScale = 1;
         // The counter is saved in PlayerPrefs, so the offer stays used across sessions.
         PlayerPrefs.SetInt("currentChance", PlayerPrefs.GetInt("currentChance", 0) + 1);
-        Destroy(transform.gameObject, 0);
+        Destroy(gameObject, 0);
     }
 
     public void videoCompleteCB()
