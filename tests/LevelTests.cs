@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// One test a job of a level, played from the host; a new player starts in level 1.
+// Levels played from the host; a new player starts in level 1.
 public class LevelTests
 {
 	public static string Kill(int enemies)

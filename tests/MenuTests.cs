@@ -1,6 +1,6 @@
 using Xunit;
 
-// One test a job of the menus, the store, ads and services, played from the host.
+// The menus, the store, ads and services, played from the host.
 public class MenuTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// The rules, branches and error paths the jobs rest on.
+// The rules, branches and error paths that play rests on.
 public class RuleTests
 {
 	static int Count(string text, string part)
